@@ -1,0 +1,13 @@
+namespace RushLib
+{
+    /// <summary>
+    /// Holds no state or behaviour yet.
+    /// </summary>
+    public class RsGame
+    {
+        public RsGame()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using RushLib;
+using Sce.PlayStation.Core;
+using System.Timers;
+
+namespace NekoRush
+{
+    public class Splash : NekoState
+    {
+        private RsSprite background;
+        /// <summary>
+        /// Single-shot timer set to 5000 ms. Elapsed runs on a pool thread, not the game loop.
+        /// </summary>
+        private Timer timer = new Timer(5000); //Wait 5 seconds for logo animation
+
+        public Splash()
+        {
+            background = new RsSprite(512, 302, "/Application/gameart/splash.png");
+            RsAnimation bgAnimation = new RsAnimation(background);
+            bgAnimation.AddFrame(0, 0, 512, 302, 0);
+            background.AddAnimation("idle", bgAnimation);
+            background.PlayAnimation("idle");
+
+            base.AddEntity(background);
+        }
+
+        protected override void Init()
+        {
+            base.Init();
+            RsEngine.Get().RenderSettings.ClearScreenColor = new RsColor(0f,0f,0f,0f);
+            background.X = RsEngine.Get().ScreenWidth / 2 - background.Width / 2;
+            background.Y = 100;
+
+            timer.Enabled = true;
+            // Handler is attached after Enabled is set to true. The 5 second delay leaves time
+            // before it can fire.
+            timer.Elapsed += new ElapsedEventHandler(this.OnTimerExpire);
+            timer.AutoReset = false;
+            timer.Start();
+        }
+
+        private void OnTimerExpire(object sender, ElapsedEventArgs e)
+        {
+            background.Visible = false;
+            RsEngine.Get().RenderSettings.ClearScreenColor = new RsColor(0f, 0f, 0f, 0f);
+            // Runs on the timer thread, so the state change happens off the update loop.
+            RsEngine.Get().State.ChangeState(new MainMenuState());
+        }
+
+        protected override void Update(int milliseconds)
+        {
+            base.Update(milliseconds);
+
+            if (RsEngine.Get().Input.CirclePressed)
+            {
+                // Skips the splash. The timer is stopped first so OnTimerExpire cannot change
+                // state a second time.
+                timer.Stop();
+                timer = null;
+                RsEngine.Get().State.ChangeState(new MainMenuState());
+            }
+        }
+    }
+}
