@@ -1,7 +1,5 @@
 using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Graphics;
-using Sce.PlayStation.HighLevel.GameEngine2D;
-using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 
 using System.Collections.Generic;
 

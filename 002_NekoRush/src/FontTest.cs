@@ -1,5 +1,4 @@
 using RushLib;
-using RushLib.Collision;
 
 namespace NekoRush
 {

@@ -46,14 +46,14 @@ namespace NekoRush
 		}
 
 		/// <summary>
-		/// The side argument is ignored and every node is tested against the sprite's bottom side,
-		/// so an object with no nodes never collides.
+		/// The side argument is ignored and every node only pushes the sprite up (TOP), so the sprite's
+		/// bottom side lands on it; an object with no nodes never collides.
 		/// </summary>
-		public override void Collide(RsEntity sprite, RsAABBSide side = RsAABBSide.AABB_SIDE_TOP, RsCollisionCallback callback = null)
+		public override void Collide(RsEntity sprite, RsAABBSide side = RsAABBSide.TOP, RsCollisionCallback callback = null)
 		{
 			foreach (var item in collisionNodes)
 			{
-				sprite.Collide(item, RsAABBSide.AABB_SIDE_BOTTOM, callback);
+				sprite.Collide(item, RsAABBSide.TOP, callback);
 			}
 		}
 

@@ -85,7 +85,7 @@ namespace NekoRush
 			cat.ZDepth = 5;
 		}
 
-		public override void Collide(RsEntity sprite, RsAABBSide side = RsAABBSide.AABB_SIDE_BOTTOM, RsCollisionCallback callback = null)
+		public override void Collide(RsEntity sprite, RsAABBSide side = RsAABBSide.BOTTOM, RsCollisionCallback callback = null)
 		{
 			foreach (var item in this.levelObjects)
 			{

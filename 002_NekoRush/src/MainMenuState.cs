@@ -60,7 +60,7 @@ namespace NekoRush
 				menu.SetPositionTarget(new RsVector2((RsEngine.Get().ScreenWidth / 2) - (menu.Width / 2), titleFinal), 20, null);
 			}));
 			
-			sky = new DayTimeBlueSky();
+			sky = new DayTimeBlueSky(null);
 			sky.CloudScale = 2.0f;
 			sky.CloudTimerModifier = 0.8f;
 			sky.CloudSpeedModifier = 0.2f;

@@ -4,11 +4,6 @@ using RushLib;
 
 namespace NekoRush
 {
-	public enum GameLevelState {
-		IN_PLAY,
-		END_LEVEL_COMPLETE
-	}
-
 	public class ContinuousGameLevel : NekoState
 	{
 		// "constants"
@@ -200,7 +195,7 @@ namespace NekoRush
 			cam.LinearFollowVelocity = 10f;
 			cam.FollowThresholdTargetAquisitionThreshold = 12f;
 			cam.FollowTarget = Player;
-			cam.FollowType = RsCameraFollowType.LinearThreshold;
+			cam.FollowType = RsCameraFollowType.LINEAR;
 
 			this.SetupSegments ();
 			this.SendSegmentDataToBackend ();
@@ -266,7 +261,7 @@ namespace NekoRush
 			PlayerBackendData.CurrentLevelDistance += System.Math.Abs ((int) Player.ScrollVelocity);
 
 			// player collide
-			Player.Collide (collisionGroundPlane, RsAABBSide.All, (RsEntity entity1, RsEntity entity2) => {
+			Player.Collide (collisionGroundPlane, RsAABBSide.NULL, (RsEntity entity1, RsEntity entity2) => {
 				Player.IsOnGround = true;
 			});
 
@@ -285,7 +280,7 @@ namespace NekoRush
 
 			// cats
 			foreach (FollowCat cat in followCats.GetCollection()) {
-				cat.Collide (collisionGroundPlane, RsAABBSide.All, this.OnFollowCatGroundCollide);
+				cat.Collide (collisionGroundPlane, RsAABBSide.NULL, this.OnFollowCatGroundCollide);
 			}
 
 			followCats.ExecuteUpdate (milliseconds);
@@ -364,7 +359,7 @@ namespace NekoRush
 				seg.ExecuteUpdate (milliseconds);
 
 				// handle level segments' collision stuff
-				seg.Collide (Player, RsAABBSide.Top, (RsEntity entity1, RsEntity entity2) => {
+				seg.Collide (Player, RsAABBSide.TOP, (RsEntity entity1, RsEntity entity2) => {
 					Player.IsOnGround = true;
 				});
 
@@ -380,7 +375,7 @@ namespace NekoRush
 				}
 
 				foreach (FollowCat cat in this.followCats.GetCollection()) {
-					seg.Collide (cat, RsAABBSide.All, this.OnFollowCatGroundCollide);
+					seg.Collide (cat, RsAABBSide.NULL, this.OnFollowCatGroundCollide);
 				}
 			}
 

@@ -212,7 +212,7 @@ namespace NekoRush
                 }
 
                 RushLib.RsEngine.Get().Camera.FollowTarget = this;
-                RushLib.RsEngine.Get().Camera.FollowType = RsCameraFollowType.Standard;
+                RushLib.RsEngine.Get().Camera.FollowType = RsCameraFollowType.ABSOLUTE;
                 RushLib.RsEngine.Get().Camera.UseFollowBounds = false;
             }
             else if (deathZoomTimer > -400)
@@ -232,7 +232,7 @@ namespace NekoRush
 
                 RushLib.RsEngine.Get().Camera.LinearFollowVelocity = 10f;
                 RushLib.RsEngine.Get().Camera.FollowThresholdTargetAquisitionThreshold = 12f;
-                RushLib.RsEngine.Get().Camera.FollowType = RsCameraFollowType.ThresholdConstantVelocity;
+                RushLib.RsEngine.Get().Camera.FollowType = RsCameraFollowType.LINEAR;
 
                 this.VelocityMax = 19f;
 

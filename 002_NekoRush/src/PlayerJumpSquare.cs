@@ -1,6 +1,5 @@
 using RushLib;
 using Sce.PlayStation.Core.Audio;
-using RushLib.Collision;
 
 namespace NekoRush
 {

@@ -1,6 +1,5 @@
 using System;
 using RushLib;
-using RushLib.Interface;
 
 namespace NekoRush
 {

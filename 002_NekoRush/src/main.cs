@@ -15,10 +15,6 @@ namespace NekoRush
         public static int HighScore;
     }
 
-    public enum BulletHangliderState
-    {
-        DIVING, DAMAGED_PLAYER, HIT
-    }
     /// <summary>
     /// Diving glider that turns into a spinning, growing crash when hit, then is reused through
     /// Reset instead of being recreated.
