@@ -49,7 +49,7 @@ namespace NekoRush
 					break;
 				case ContinuousLevelSegmentState.EMPTY_2XLENGTH:
 					CreateEmpty(ContinuousLevelSegmentState.EMPTY_2XLENGTH);
-					TransitionFromEmptyWithEnemy();
+					TransitionFromEmpty2XLength();
 					break;
 				case ContinuousLevelSegmentState.GARBAGE_CANS:
 					CreateEmpty(ContinuousLevelSegmentState.EMPTY);
@@ -155,7 +155,7 @@ namespace NekoRush
 			if (dice < .4)
 			{
 				lastSegmentState = ContinuousLevelSegmentState.EMPTY_WITH_CAT;
-				level.Obstacle_BulletHanglider.Reset(.1f + level.Player.RunningTimer / 90000 / 3);
+				level.Obstacle_BulletHanglider.Reset(.1f + level.Player.RunningTimer / 90000f / 3);
 				return;
 			}
 			if (dice < .45) 
@@ -273,7 +273,7 @@ namespace NekoRush
 			else if (dice < .7)
 			{
 				lastSegmentState = ContinuousLevelSegmentState.EMPTY_2XLENGTH;
-				level.Obstacle_BulletHanglider.Reset(.1f + level.Player.RunningTimer / 90000 / 2);
+				level.Obstacle_BulletHanglider.Reset(.1f + level.Player.RunningTimer / 90000f / 2);
 			}
 			else
 			{
@@ -455,7 +455,7 @@ namespace NekoRush
 				FollowCat cat = FollowCatFactory.GetFollowCat();
 				cat.StartX = 150;
 				cat.StartY = 80 - cat.Height;
-				segmentA.AddFollowCat(cat);
+				segmentB.AddFollowCat(cat);
 			}
 			
 			level.AddSegment(segmentB);
@@ -480,7 +480,7 @@ namespace NekoRush
 			segmentA.AddLevelObject(new ModernHouse02_Part01());
 			
 			// Racoons
-			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / 90000 / 2))
+			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / 90000f / 2))
 			{
 				RoofRacoon racoon1 = new RoofRacoon();
 				racoon1.XOffset = 90;
@@ -507,7 +507,7 @@ namespace NekoRush
 			segmentB.AddLevelObject(new ModernHouse02_Part02());
 			
 			// Racoons
-			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / 90000 / 2))
+			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / 90000f / 2))
 			{
 				RoofRacoon racoon1 = new RoofRacoon();
 				racoon1.XOffset = 90;
@@ -521,7 +521,7 @@ namespace NekoRush
 				FollowCat cat = FollowCatFactory.GetFollowCat();
 				cat.StartX = 140;
 				cat.StartY = 48 - cat.Height;
-				segmentA.AddFollowCat(cat);
+				segmentB.AddFollowCat(cat);
 			}
 			
 			level.AddSegment(segmentB);
@@ -537,7 +537,7 @@ namespace NekoRush
 			segmentA.AddLevelObject(new ModernHouse03_Part01());
 			
 			// Racoons
-			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / 90000 / 2))
+			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / 90000f / 2))
 			{
 				RoofRacoon racoon1 = new RoofRacoon();
 				racoon1.XOffset = 90;
