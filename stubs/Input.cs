@@ -60,7 +60,8 @@ namespace Sce.PlayStation.Core.Input
 
 	/// <summary>
 	/// Commands: cross, circle, square, triangle, l, r, start, up, down, left, right (pressed on one
-	/// poll, released on the next); "touch X Y" in screen pixels (down on one poll, up on the next);
+	/// poll, released on the next; with a count N, as in "cross 18", held for N polls and released on
+	/// the poll after); "touch X Y" in screen pixels (down on one poll, up on the next);
 	/// "wait N" (the next N polls bring nothing new); "quit".
 	/// </summary>
 	public static class ConsoleInput
@@ -73,6 +74,7 @@ namespace Sce.PlayStation.Core.Input
 		private static TouchData? heldTouch;
 		private static List<TouchData> touches = new List<TouchData>();
 		private static int waitPolls;
+		private static int holdPolls;
 
 		internal static bool QuitRequested { get; private set; }
 
@@ -100,6 +102,13 @@ namespace Sce.PlayStation.Core.Input
 
 		internal static GamePadData Poll()
 		{
+			if (holdPolls > 0)
+			{
+				holdPolls--;
+				touches = new List<TouchData>();
+				return new GamePadData { Buttons = held };
+			}
+
 			GamePadData data = new GamePadData { ButtonsUp = held };
 			held = 0;
 			touches = new List<TouchData>();
@@ -130,6 +139,7 @@ namespace Sce.PlayStation.Core.Input
 			}
 
 			GamePadButtons button;
+			int polls = 1;
 			if (words[0] == "quit")
 			{
 				QuitRequested = true;
@@ -145,8 +155,11 @@ namespace Sce.PlayStation.Core.Input
 				heldTouch = down;
 				touches.Add(down);
 			}
-			else if (words.Length == 1 && Enum.TryParse(words[0], true, out button) && char.IsLetter(words[0][0]))
+			else if (Enum.TryParse(words[0], true, out button) && char.IsLetter(words[0][0])
+				&& (words.Length == 1 || (words.Length == 2 && int.TryParse(words[1], out polls))))
 			{
+				// This poll is the first of the N.
+				holdPolls = polls - 1;
 				held = button;
 				data.Buttons = button;
 				data.ButtonsDown = button;

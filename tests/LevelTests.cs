@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using RushLib;
+using Sce.PlayStation.Core.Input;
 using Xunit;
 
 namespace NekoRush.Tests
@@ -68,6 +69,17 @@ namespace NekoRush.Tests
 			Game.Frames(20);
 			Assert.True(player.IsOnGround);
 			Assert.Equal(GROUND_Y, player.Y);
+
+			// Held for 18 frames, the jump keeps pushing up until JUMP_TIME runs out.
+			ConsoleInput.Enqueue("cross 18");
+			float top = GROUND_Y;
+			for (int i = 0; i < 80; i++)
+			{
+				Game.Frames(1);
+				top = Math.Min(top, player.Y);
+			}
+			Assert.True(top < GROUND_Y - 100, "held jump peaked at y " + top);
+			Assert.True(player.IsOnGround);
 		}
 
 		[Fact]
