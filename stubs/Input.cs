@@ -102,16 +102,15 @@ namespace Sce.PlayStation.Core.Input
 
 		internal static GamePadData Poll()
 		{
+			touches = new List<TouchData>();
 			if (holdPolls > 0)
 			{
 				holdPolls--;
-				touches = new List<TouchData>();
 				return new GamePadData { Buttons = held };
 			}
 
 			GamePadData data = new GamePadData { ButtonsUp = held };
 			held = 0;
-			touches = new List<TouchData>();
 			if (heldTouch.HasValue)
 			{
 				TouchData up = heldTouch.Value;

@@ -70,7 +70,7 @@ namespace NekoRush.Tests
 			Assert.True(player.IsOnGround);
 			Assert.Equal(GROUND_Y, player.Y);
 
-			// Held for 18 frames, the jump keeps pushing up until JUMP_TIME runs out.
+			// Held for 18 frames, the jump keeps pushing up while held, for at most JUMP_TIME.
 			ConsoleInput.Enqueue("cross 18");
 			float top = GROUND_Y;
 			for (int i = 0; i < 80; i++)
