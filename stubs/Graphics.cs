@@ -5,16 +5,17 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 
 namespace Sce.PlayStation.Core.Graphics
 {
-	public enum EnableMode { DepthTest }
+	public enum EnableMode { DepthTest, Blend }
 	public enum BlendFuncMode { Add }
 	public enum BlendFuncFactor { One, OneMinusSrcAlpha }
 	public enum DrawMode { Triangles }
-	public enum VertexFormat { Float, Float3 }
+	public enum VertexFormat { Float2 = 2, Float4 = 4 }
 	public enum PixelFormat { Rgba }
 	public enum TextureFilterMode { Linear }
 
@@ -107,8 +108,32 @@ namespace Sce.PlayStation.Core.Graphics
 
 	public class VertexBuffer
 	{
-		public VertexBuffer(int vertexCount, int indexCount, VertexFormat[] formats) { }
-		public void SetVertices(Array vertices) { }
+		private readonly int vertexCount;
+		private readonly int vertexBytes;
+
+		/// <summary>
+		/// Each format is the number of floats it gives one vertex.
+		/// </summary>
+		public VertexBuffer(int vertexCount, int indexCount, VertexFormat[] formats)
+		{
+			this.vertexCount = vertexCount;
+			foreach (VertexFormat format in formats)
+			{
+				vertexBytes += (int)format * sizeof(float);
+			}
+		}
+
+		/// <summary>
+		/// Throws, as the console's upload does, when the array holds more vertices than the buffer
+		/// or its vertices are not laid out as the formats declare.
+		/// </summary>
+		public void SetVertices(Array vertices)
+		{
+			if (vertices.Length > vertexCount || Marshal.SizeOf(vertices.GetType().GetElementType()) != vertexBytes)
+			{
+				throw new ArgumentException("Vertices do not fit the vertex buffer");
+			}
+		}
 		public void SetIndices(ushort[] indices) { }
 	}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using RushLib;
 using Xunit;
 
@@ -127,6 +128,97 @@ namespace NekoRush.Tests
 			target.Y = 5000;
 			camera.ExecuteUpdate(16);
 			Assert.Equal((1520f, 728f), (camera.X, camera.Y));
+		}
+
+		/// <summary>
+		/// A box whose range holds the other's on an axis, or lies inside it, is pushed out the
+		/// shorter way: off a narrow post sideways, and up out of a thick floor it sank into.
+		/// </summary>
+		[Fact]
+		public void ContainedBoxesArePushedOutTheShortWay()
+		{
+			RsEntity post = new RsEntity(4, 40) { X = 1, Y = 8, CollisionWidth = 4, CollisionHeight = 40 };
+			RsEntity onPost = Box(0, 0, 0, 5);
+			RsEntity floor = new RsEntity(1000, 100) { X = -500, Y = 3, CollisionWidth = 1000, CollisionHeight = 100 };
+			RsEntity inFloor = Box(0, 0, 0, 5);
+			Game.Engine.CollisionResolver.AddCollisionTuple(new RsCollisionTuple(onPost, post, RsAABBSide.NULL, null));
+			Game.Engine.CollisionResolver.AddCollisionTuple(new RsCollisionTuple(inFloor, floor, RsAABBSide.NULL, null));
+			Game.Engine.CollisionResolver.ProcessCollisions();
+
+			Assert.Equal((5f, 5f), (onPost.VelocityX, onPost.VelocityY));
+			Assert.Equal((0f, -7f), (inFloor.VelocityX, inFloor.VelocityY));
+			Assert.Equal(0, RsMath.DotProduct(new RsVector2(3, 4), RsMath.GetPerpendicularEdge(new RsVector2(3, 4))));
+		}
+
+		[Fact]
+		public void ScaleTweenStopsEachAxisAtItsTarget()
+		{
+			RsEntity entity = new RsEntity(10, 10);
+			bool done = false;
+			entity.SetScaleTarget(new RsVector2(1.2f, 1.5f), 0.1f, () => done = true);
+			for (int i = 0; i < 10; i++)
+			{
+				entity.ExecuteUpdate(16);
+			}
+			Assert.True(done);
+			Assert.Equal((1.2f, 1.5f), (entity.ScaleX, entity.ScaleY));
+		}
+
+		/// <summary>
+		/// An image takes its texture's size, or the size given; 4096 of them fit in one frame.
+		/// </summary>
+		[Fact]
+		public void ImagesTakeTheirSizeAndFourThousandFitInAFrame()
+		{
+			RsImage whole = new RsImage(HUD_TEXTURE);
+			Assert.Equal((1024, 1024), (whole.Width, whole.Height));
+			Assert.Equal(1024f, whole.QuadData.BottomRight.X - whole.QuadData.TopLeft.X);
+			Assert.Equal((77, 77), (new RsImage(HUD_TEXTURE, 77, 77).Width, new RsImage(HUD_TEXTURE, 77, 77).Height));
+
+			for (int i = 0; i < 4096; i++)
+			{
+				Game.Engine.ImageRenderer.AddImage(whole);
+			}
+			Game.Engine.ImageRenderer.Render();
+		}
+
+		[Fact]
+		public void MusicPlaysAgainAfterItWasStopped()
+		{
+			const string song = "/Application/gameart/sound/menuMusic.mp3";
+			TextWriter console = Console.Out;
+			StringWriter output = new StringWriter();
+			Console.SetOut(output);
+			try
+			{
+				Game.Engine.Sound.Music.Play(song);
+				Game.Engine.Sound.Music.Stop();
+				Game.Engine.Sound.Music.Play(song);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.EndsWith("music stopped" + Environment.NewLine + "music " + song + Environment.NewLine, output.ToString());
+		}
+
+		/// <summary>
+		/// A tile made by the map's injection callback is cut and sized from its tile set, as a
+		/// tile the map makes itself is.
+		/// </summary>
+		[Fact]
+		public void InjectedTilesAreCutFromTheTileSet()
+		{
+			RsTileSet tiles = new RsTileSet(32, 32, HUD_TEXTURE);
+			tiles.AddTile("empty", 0, 0, 32, 32);
+			tiles.AddTile("grass", 64, 0, 32, 32);
+			RsGenericTilemap<RsTile> map = new RsGenericTilemap<RsTile>(tiles, new int[,] { { 0, 1 } }, 2,
+				() => new RsTile(HUD_TEXTURE, 0, 0, 32, 32, tiles.GetTileAnimation(1)));
+			map.ExecuteUpdate(16);
+
+			RsTile grass = map.GetCollection()[0, 1];
+			Assert.Equal((32, 32), (grass.Width, grass.Height));
+			Assert.Equal(64f / 1024f, grass.Image.UV.TopX);
 		}
 
 		private static float Width(string text, float scale = 1)

@@ -120,6 +120,7 @@ namespace NekoRush.Tests
 			Assert.False(player.GameOver);
 
 			Game.Frames(60);
+			Assert.Equal((0f, 0f), (Game.Engine.Camera.ShakeRotX, Game.Engine.Camera.ShakeRotY));
 			PlaceObstacle(level, new TestObstacle());
 			Assert.True(player.GameOver);
 			for (int i = 0; i < 400 && Game.Entities<EndLevelScreen>(level).Count == 0; i++)

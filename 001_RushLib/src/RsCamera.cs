@@ -40,7 +40,7 @@ namespace RushLib
 			Zoom = 1;
 			FollowType = RsCameraFollowType.ABSOLUTE;
 			UseFollowBounds = false;
-			FollowBounds = new RsBounds(0, 0, 10000, 10000);
+			FollowBounds = new RsBounds(0, 10000, 0, 10000);
 			LinearFollowVelocity = 1.0f;
 		}
 
@@ -71,12 +71,13 @@ namespace RushLib
 
 			if(IsShaking)
 			{
-				// The shake ends on the update where time runs out, but that update still applies
-				// a shake value.
+				// The shake ends on the update where time runs out, and that update puts the camera
+				// back at rest.
 				shakeTime -= milliseconds;
 				if(shakeTime <= 0)
 				{
 					IsShaking = false;
+					shakeVal = 0;
 				}
 				
 				ShakeRotX = shakeVal;
@@ -193,7 +194,7 @@ namespace RushLib
 			Zoom = 1;
 			FollowType = RsCameraFollowType.ABSOLUTE;
 			UseFollowBounds = false;
-			FollowBounds = new RsBounds(0, 0, 10000, 10000);
+			FollowBounds = new RsBounds(0, 10000, 0, 10000);
 			LinearFollowVelocity = 1.0f;
 			FollowTarget = null;
 		}

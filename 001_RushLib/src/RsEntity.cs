@@ -359,9 +359,9 @@ namespace RushLib
 
 			if (scaleTweenIsTweening) 
 			{
-				// Both axes grow by the same amount each update.
-				scale.X += scaleTweenSpeed;
-				scale.Y += scaleTweenSpeed;
+				// Each axis grows by the same amount each update until it reaches its target.
+				if (!scaleXReached) scale.X += scaleTweenSpeed;
+				if (!scaleYReached) scale.Y += scaleTweenSpeed;
 
 				OnScaleChange(scale.X, scale.Y);
 

@@ -65,6 +65,8 @@ namespace RushLib
                     height = TextureHeight;
 
             }
+            Width = width;
+            Height = height;
             // Defaults: UVs span the whole texture (0 to 1), the colour is opaque white, scale is
             // 1 and depth is 5.
             UV.TopX = 0.0f;

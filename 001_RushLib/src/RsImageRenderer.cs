@@ -61,7 +61,7 @@ namespace RushLib
         #region Current Buffer Data
         ushort[] indicies = new ushort[MAX_INDICIES];
 
-        SpriteVertex[] spriteData = new SpriteVertex[MAX_SPRITES];
+        SpriteVertex[] spriteData = new SpriteVertex[MAX_VERTICES];
 
         /// <summary>
         /// One entry per texture group. Each entry records the running index count at the end of
@@ -87,7 +87,7 @@ namespace RushLib
 
             Context = new GraphicsContext();
 
-            currentBuffer = new VertexBuffer(MAX_SPRITES, MAX_INDICIES, new VertexFormat[] { VertexFormat.Float3, VertexFormat.Float, VertexFormat.Float3 });
+            currentBuffer = new VertexBuffer(MAX_VERTICES, MAX_INDICIES, new VertexFormat[] { VertexFormat.Float4, VertexFormat.Float2, VertexFormat.Float4 });
 
             shader = new RsShader(this, camera);
 
@@ -102,6 +102,7 @@ namespace RushLib
             Context.Enable(EnableMode.DepthTest);
             // One / OneMinusSrcAlpha is the blend for colours that already have alpha multiplied
             // in. The same factors apply to the alpha channel.
+            Context.Enable(EnableMode.Blend);
             Context.SetBlendFunc(BlendFuncMode.Add, BlendFuncFactor.One, BlendFuncFactor.OneMinusSrcAlpha);
             Context.SetBlendFuncAlpha(BlendFuncMode.Add, BlendFuncFactor.One, BlendFuncFactor.OneMinusSrcAlpha);
 

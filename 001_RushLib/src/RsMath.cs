@@ -110,7 +110,7 @@ namespace RushLib
 		}
 
 		/// <summary>
-		/// Negates only one component, Y first, or X if Y is zero; a zero vector throws.
+		/// Turns the vector a quarter turn, (x, y) to (-y, x); a zero vector throws.
 		/// </summary>
 		public static RsVector2 GetPerpendicularEdge(RsVector2 inVec)
 		{
@@ -118,11 +118,12 @@ namespace RushLib
 
 			if (inVec.Y != 0)
 			{
-				edgeVector.Y = (-inVec.Y);
+				edgeVector.X = (-inVec.Y);
+				edgeVector.Y = inVec.X;
 			}
 			else if (inVec.X != 0)
 			{
-				edgeVector.X = (-inVec.X);
+				edgeVector.Y = inVec.X;
 			}
 			else
 			{

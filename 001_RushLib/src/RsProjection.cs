@@ -41,8 +41,8 @@ namespace RushLib
         }
 
         /// <summary>
-        /// Later cases overwrite earlier ones. Containment wins and gives the smaller push out of
-        /// either side; with no case matched the result stays MaxValue.
+        /// Later cases overwrite earlier ones. Containment, either way round, wins and gives the
+        /// smaller push out of either side; with no case matched the result stays MaxValue.
         /// </summary>
         public float GetOverlap(RsProjection other)
         {
@@ -59,7 +59,7 @@ namespace RushLib
                 o = Max - other.Min;
             }
 
-            if (Min >= other.Min && Max <= other.Max)
+            if ((Min >= other.Min && Max <= other.Max) || (other.Min >= Min && other.Max <= Max))
             {
                 float o1 = Max - other.Min;
                 float o2 = other.Max - Min;

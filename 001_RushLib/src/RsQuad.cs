@@ -23,34 +23,34 @@ namespace RushLib
 			// The slow path rotates about the centre; the fast path just uses the corners.
 			if (rot != 0 || scaleX != 1 || scaleY != 1)
 			{
-				// width / 2 is integer division, so an odd width loses half a pixel on each side:
-				// width 5 gives -2 and 2.
-				TopLeft.X = -(width / 2) * scaleX;
+				// Half sizes are floats, so an odd width keeps its half pixel: width 5 gives -2.5
+				// and 2.5.
+				TopLeft.X = -(width / 2f) * scaleX;
 				float temp = TopLeft.X;
-				TopLeft.Y = -(height / 2) * scaleY;
+				TopLeft.Y = -(height / 2f) * scaleY;
 				// Rotates by rot radians, using temp because X is overwritten before Y is
 				// computed.
 				TopLeft.X = TopLeft.X * (float)Math.Cos(rot) - TopLeft.Y * (float)Math.Sin(rot);
 				TopLeft.Y = temp * (float)Math.Sin(rot) + TopLeft.Y * (float)Math.Cos(rot);
 				TopLeft.Z = zDepth;
 
-				TopRight.X = (width / 2) * scaleX;
+				TopRight.X = (width / 2f) * scaleX;
 				temp = TopRight.X;
-				TopRight.Y = -(height / 2) * scaleY;
+				TopRight.Y = -(height / 2f) * scaleY;
 				TopRight.X = TopRight.X * (float)Math.Cos(rot) - TopRight.Y * (float)Math.Sin(rot);
 				TopRight.Y = temp * (float)Math.Sin(rot) + TopRight.Y * (float)Math.Cos(rot);
 				TopRight.Z = zDepth;
 
-				BottomLeft.X = -(width / 2) * scaleX;
+				BottomLeft.X = -(width / 2f) * scaleX;
 				temp = BottomLeft.X;
-				BottomLeft.Y = (height / 2) * scaleY;
+				BottomLeft.Y = (height / 2f) * scaleY;
 				BottomLeft.X = BottomLeft.X * (float)Math.Cos(rot) - BottomLeft.Y * (float)Math.Sin(rot);
 				BottomLeft.Y = temp * (float)Math.Sin(rot) + BottomLeft.Y * (float)Math.Cos(rot);
 				BottomLeft.Z = zDepth;
 
-				BottomRight.X = (width / 2) * scaleX;
+				BottomRight.X = (width / 2f) * scaleX;
 				temp = BottomRight.X;
-				BottomRight.Y = (height / 2) * scaleY;
+				BottomRight.Y = (height / 2f) * scaleY;
 				BottomRight.X = BottomRight.X * (float)Math.Cos(rot) - BottomRight.Y * (float)Math.Sin(rot);
 				BottomRight.Y = temp * (float)Math.Sin(rot) + BottomRight.Y * (float)Math.Cos(rot);
 				BottomRight.Z = zDepth;

@@ -54,6 +54,7 @@ namespace RushLib
 				player.Stop ();
 				player.Dispose ();
 				player = null;
+				currentSongName = "None";
 			}
 			
 			if (!bgms.ContainsKey(filename))
@@ -100,6 +101,7 @@ namespace RushLib
 			if (player != null)
 			{
 				player.Stop ();
+				currentSongName = "None";
 			}
 		}
 	}

@@ -159,13 +159,13 @@ namespace RushLib
 				im.UV = ci.UVs;
 				im.ExecuteRender();
 				
-				// Glyph advance and total width use ScaleX, but height is taken unscaled.
+				// Glyph advance and total width use ScaleX, and height uses ScaleY.
 				offset += ci.Width * ScaleX;
 				StringWidth += ci.Width * ScaleX;
-				if(ci.Height > StringHeight)
+				if(ci.Height * ScaleY > StringHeight)
 				{
-					StringHeight = ci.Height;
-					Height = (int)ci.Height;
+					StringHeight = ci.Height * ScaleY;
+					Height = (int)StringHeight;
 				}
 				// Width and Height are set during Render, so touch bounds lag one frame behind any
 				// text change and are zero before the first render.

@@ -31,6 +31,8 @@ namespace RushLib
 		public void AddTask(RushLoadingTask newTask, string taskName = "task")
 		{
 			RushTaskNamePair pair = new RushTaskNamePair (newTask, taskName);
+			if (tasks.Count == 0)
+				maxTasks = 0;
 			tasks.Enqueue (pair);
 			maxTasks++;
 		}
@@ -53,8 +55,8 @@ namespace RushLib
 		
 		public float GetPercentageComplete()
 		{
-			// maxTasks counts every task ever added, so with none added this divides 0 by 0. With
-			// 4 added and 1 left it gives 0.75.
+			// maxTasks counts the tasks added since the queue was last empty, so with none added
+			// this divides 0 by 0. With 4 added and 1 left it gives 0.75.
 			return 1.0f - (float) tasks.Count / (float) maxTasks;
 		}
 	}

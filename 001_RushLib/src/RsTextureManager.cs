@@ -37,10 +37,9 @@ namespace RushLib
 		/// <returns>The total used texture memory in bytes</returns>
 		public int GetTotalUsedTextureMemory(string category = "Default")
 		{
-			// The category argument is never read; only the Default group is summed.
 			int retVal = 0;
 
-			foreach (Texture2D tex in textures[DEFAULT_GROUP].Values)
+			foreach (Texture2D tex in textures[category].Values)
 			{
 				// Counts 4 bytes per pixel, so a 256x128 texture adds 131072 bytes.
 				retVal += tex.Width * tex.Height * 4; //width * height gives us the number of pixels.
@@ -213,9 +212,12 @@ namespace RushLib
 			img.Dispose();
 			img = null;
 
-			// If the name already exists, the cached texture is returned and this new one is not
-			// stored.
-			return LoadTexture(name, tex, category);
+			// If the name already exists, the cached texture is returned and this new one is
+			// disposed.
+			Texture2D stored = LoadTexture(name, tex, category);
+			if (stored != tex)
+				tex.Dispose();
+			return stored;
 		}
 	}
 }

@@ -31,18 +31,20 @@ namespace RushLib
         }
 
         /// <summary>
-        /// Unlike the public constructor, this sizes the tile from the whole texture and does not
-        /// set the animation argument.
+        /// Sets the tile up as the public constructor does: tile size, and animInfo as its
+        /// "default" animation.
         /// </summary>
         internal void SetupUnconstructedTile(string texture, int x, int y, int width, int height, RsAnimation animInfo)
         {
             Image = new RsImage(texture, 0, 0);
+            animInfo.SetParent(this.Image);
+            this.AddAnimation("default", animInfo);
 
-            this.CollisionWidth = Image.TextureWidth;
-            this.CollisionHeight = Image.TextureHeight;
+            this.CollisionWidth = width;
+            this.CollisionHeight = height;
 
-            this.Width = Image.TextureWidth;
-            this.Height = Image.TextureHeight;
+            this.Width = width;
+            this.Height = height;
             this.X = x;
             this.Y = y;
         }
@@ -51,7 +53,8 @@ namespace RushLib
 		{
 			base.Init();
 
-			// Needs the "default" animation that the public constructor adds.
+			// Needs the "default" animation that the public constructor or SetupUnconstructedTile
+			// adds.
 			this.PlayAnimation("default");
 		}
 

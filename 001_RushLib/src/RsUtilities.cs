@@ -32,8 +32,9 @@ namespace RushLib
 			Stream stream = assem.GetManifestResourceStream(replaced);
 			// Get resource bytes data.
 			byte[] fileBuffer = new byte[stream.Length];
-			// Assumes a single Read fills the buffer; the stream is not disposed.
+			// Assumes a single Read fills the buffer.
 			stream.Read(fileBuffer, 0, fileBuffer.Length);
+			stream.Dispose();
 			return fileBuffer;
 		}
 
