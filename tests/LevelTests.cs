@@ -80,6 +80,18 @@ namespace NekoRush.Tests
 			}
 			Assert.True(top < GROUND_Y - 100, "held jump peaked at y " + top);
 			Assert.True(player.IsOnGround);
+
+			// A second held press in mid-air is a second full jump.
+			ConsoleInput.Enqueue("cross 20");
+			Game.Frames(30);
+			float second = player.Y;
+			ConsoleInput.Enqueue("cross 18");
+			for (int i = 0; i < 30; i++)
+			{
+				Game.Frames(1);
+				top = Math.Min(top, player.Y);
+			}
+			Assert.True(top < second - 50, "double jump rose from y " + second + " to " + top);
 		}
 
 		[Fact]
@@ -175,6 +187,36 @@ namespace NekoRush.Tests
 					Assert.IsType<MainMenuState>(Game.Top());
 				}
 			}
+		}
+
+		/// <summary>
+		/// The cat rolled for a house's second part waits on that part's roof.
+		/// </summary>
+		[Fact]
+		public void HouseCatsWaitOnTheirOwnPartsRoof()
+		{
+			RsMath.Random = new Random(3);
+			ContinuousGameLevel level = new ContinuousGameLevel();
+			ContinuousLevelGenerator generator = new ContinuousLevelGenerator(level);
+			System.Reflection.FieldInfo last = typeof(ContinuousLevelGenerator).GetField("lastSegmentState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			for (int i = 0; i < 30; i++)
+			{
+				last.SetValue(generator, i % 2 == 0 ? ContinuousLevelSegmentState.MODERN_HOUSE_1 : ContinuousLevelSegmentState.MODERN_HOUSE_2);
+				generator.BuildAndAddToLevel();
+			}
+			List<float> roofs = new List<float>();
+			foreach (LevelSegment segment in (Queue<LevelSegment>)Game.Private(typeof(ContinuousGameLevel), "levelSegmentQueue", level))
+			{
+				List<LevelObject> parts = (List<LevelObject>)Game.Private(typeof(LevelSegment), "levelObjects", segment);
+				float roof = parts.Any(part => part is ModernHouse01_Part02) ? 80 : parts.Any(part => part is ModernHouse02_Part02) ? 48 : -1;
+				foreach (FollowCat cat in roof < 0 ? new List<FollowCat>() : (List<FollowCat>)Game.Private(typeof(LevelSegment), "catNodes", segment))
+				{
+					Assert.Equal(roof - cat.Height, cat.StartY);
+					roofs.Add(roof);
+				}
+			}
+			Assert.Contains(80f, roofs);
+			Assert.Contains(48f, roofs);
 		}
 
 		/// <summary>

@@ -40,11 +40,20 @@ namespace NekoRush.Tests
 			Assert.Equal(0, GlobalHooks.HighScore);
 		}
 
+		/// <summary>
+		/// The splash ends on Circle, or after five seconds on the next frame, never between frames.
+		/// </summary>
 		[Fact]
-		public void CircleSkipsTheSplash()
+		public void CircleSkipsTheSplashOrItEndsAfterFiveSeconds()
 		{
 			Game.Open(new Splash());
 			Game.Press("circle");
+			Assert.IsType<MainMenuState>(Game.Top());
+
+			Game.Open(new Splash());
+			System.Threading.Thread.Sleep(5500);
+			Assert.IsType<Splash>(Game.Top());
+			Game.Frames(1);
 			Assert.IsType<MainMenuState>(Game.Top());
 		}
 

@@ -274,6 +274,7 @@ namespace NekoRush
 			{
 				lastSegmentState = ContinuousLevelSegmentState.EMPTY_2XLENGTH;
 				level.Obstacle_BulletHanglider.Reset(.1f + level.Player.RunningTimer / 90000f / 2);
+				return;
 			}
 			else
 			{

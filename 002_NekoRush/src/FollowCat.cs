@@ -30,6 +30,7 @@ namespace NekoRush
         public bool IsOnGround { get; set; }
 
         private PlayerJumpSquare jSquareReference = null;
+        private PlayerJumpSquare lastJumpSquare = null;
         private int jumpTimer = 0;
 
         public FollowCat(int width, int height, string texPath)
@@ -116,12 +117,13 @@ namespace NekoRush
                     {
                         // Each jump square is used only once, so a cat does not jump again from
                         // the same square.
-                        if(this.jSquareReference != this.PlayerRef.GetJumpSquares())
+                        if(this.lastJumpSquare != this.PlayerRef.GetJumpSquares())
                         {
                             if (this.Overlaps(this.PlayerRef.GetJumpSquares()))
                             {
                                 this.jumpTimer = 0;
                                 this.jSquareReference = this.PlayerRef.GetJumpSquares();
+                                this.lastJumpSquare = this.jSquareReference;
                                 this.IsOnGround = false;
                             }
                         }

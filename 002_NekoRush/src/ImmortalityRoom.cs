@@ -47,13 +47,16 @@ namespace NekoRush
 			if (RsEngine.Get().Input.CrossReleased || RsEngine.Get().Input.CircleReleased ||
 				RsEngine.Get().Input.RReleased || RsEngine.Get().Input.LReleased)
 			{
+				RsEngine.Get().RenderSettings.ClearScreenColor = RsColor.FromByteValues(145, 224, 242, 255);
+				// Restored here on the game loop, so the finaliser must not restore it again later.
+				System.GC.SuppressFinalize(this);
 				RsEngine.Get().State.ChangeState(new MainMenuState());
 			}
 		}
 
 		/// <summary>
-		/// Restores the clear colour only when the finaliser runs, which the garbage collector may
-		/// do well after the state change.
+		/// Restores the clear colour for a room that is collected without being left through
+		/// Update.
 		/// </summary>
 		~ImmortalityRoom()
 		{

@@ -455,7 +455,13 @@ namespace NekoRush
             if ((this.input.CrossPressed || this.input.LPressed) && numberOfJumps < 2 && this.CanJump)
             {
                 this.CanJump = false;
+                if (this.State == PlayerState.DASHING)
+                {
+                    // The jump ends the dash, so the recharge starts as when a dash runs out.
+                    this.dashRechargeTime = DASH_RECHARGE_TIME;
+                }
                 this.State = PlayerState.JUMPING;
+                this.jumpTime = JUMP_TIME;
                 this.IsOnGround = false;
                 this.IsDescending = false;
                 jumping = true;

@@ -8,9 +8,11 @@ namespace NekoRush
     {
         private RsSprite background;
         /// <summary>
-        /// Single-shot timer set to 5000 ms. Elapsed runs on a pool thread, not the game loop.
+        /// Single-shot timer set to 5000 ms. Elapsed runs on a pool thread, so it only sets
+        /// timerExpired, and the next Update on the game loop ends the splash.
         /// </summary>
         private Timer timer = new Timer(5000); //Wait 5 seconds for logo animation
+        private volatile bool timerExpired = false;
 
         public Splash()
         {
@@ -33,7 +35,7 @@ namespace NekoRush
             timer.Enabled = true;
             // Handler is attached after Enabled is set to true. The 5 second delay leaves time
             // before it can fire.
-            timer.Elapsed += new ElapsedEventHandler(this.OnTimerExpire);
+            timer.Elapsed += (sender, e) => timerExpired = true;
             timer.AutoReset = false;
             timer.Start();
         }
@@ -42,7 +44,7 @@ namespace NekoRush
         {
             background.Visible = false;
             RsEngine.Get().RenderSettings.ClearScreenColor = new RsColor(0f, 0f, 0f, 0f);
-            // Runs on the timer thread, so the state change happens off the update loop.
+            // Called from Update, so the state change happens on the update loop.
             RsEngine.Get().State.ChangeState(new MainMenuState());
         }
 
@@ -50,10 +52,14 @@ namespace NekoRush
         {
             base.Update(milliseconds);
 
-            if (RsEngine.Get().Input.CirclePressed)
+            if (timerExpired)
             {
-                // Skips the splash. The timer is stopped first so OnTimerExpire cannot change
-                // state a second time.
+                OnTimerExpire(timer, null);
+            }
+            else if (RsEngine.Get().Input.CirclePressed)
+            {
+                // Skips the splash. The timer is stopped first so it cannot fire for a splash
+                // that is gone.
                 timer.Stop();
                 timer = null;
                 RsEngine.Get().State.ChangeState(new MainMenuState());

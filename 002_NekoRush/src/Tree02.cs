@@ -4,7 +4,7 @@ using Sce.PlayStation.Core.Audio;
 namespace NekoRush
 {
 	/// <summary>
-	/// Tall tree; 250 + 220 and 369 + 97 both come to 470, so both trees end at the same line.
+	/// Tall tree; 250 + 220 and 369 + 101 both come to 470, so both trees end at the same line.
 	/// </summary>
 	public class Tree02 : LevelObject
 	{
@@ -17,7 +17,7 @@ namespace NekoRush
 		protected override void Init ()
 		{
 			base.Init ();
-			YOffset = 97;
+			YOffset = 101;
 			RsAnimation idle = new RsAnimation(this);
 			idle.AddFrame(130, 1024, 84, 369, 0);
 			AddAnimation("idle", idle);
