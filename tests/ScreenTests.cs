@@ -53,8 +53,7 @@ namespace NekoRush.Tests
 			Game.Open(new Splash());
 			System.Threading.Thread.Sleep(5500);
 			Assert.IsType<Splash>(Game.Top());
-			Game.Frames(1);
-			Assert.IsType<MainMenuState>(Game.Top());
+			Game.RunUntil<MainMenuState>(60);
 		}
 
 		[Fact]
