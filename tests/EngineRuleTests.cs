@@ -173,7 +173,8 @@ namespace NekoRush.Tests
 			RsImage whole = new RsImage(HUD_TEXTURE);
 			Assert.Equal((1024, 1024), (whole.Width, whole.Height));
 			Assert.Equal(1024f, whole.QuadData.BottomRight.X - whole.QuadData.TopLeft.X);
-			Assert.Equal((77, 77), (new RsImage(HUD_TEXTURE, 77, 77).Width, new RsImage(HUD_TEXTURE, 77, 77).Height));
+			RsImage sized = new RsImage(HUD_TEXTURE, 77, 77);
+			Assert.Equal((77, 77), (sized.Width, sized.Height));
 
 			for (int i = 0; i < 4096; i++)
 			{

@@ -52,6 +52,17 @@ namespace NekoRush.Tests
 			Game.Frames(1);
 		}
 
+		/// <summary>
+		/// Builds the chunk for the given generator state and returns the state it goes on to.
+		/// </summary>
+		private static ContinuousLevelSegmentState Build(ContinuousLevelGenerator generator, ContinuousLevelSegmentState state)
+		{
+			System.Reflection.FieldInfo last = typeof(ContinuousLevelGenerator).GetField("lastSegmentState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			last.SetValue(generator, state);
+			generator.BuildAndAddToLevel();
+			return (ContinuousLevelSegmentState)last.GetValue(generator);
+		}
+
 		[Fact]
 		public void StartScreenHoldsInputUntilGoThenCrossJumpsAndLands()
 		{
@@ -198,18 +209,20 @@ namespace NekoRush.Tests
 			RsMath.Random = new Random(3);
 			ContinuousGameLevel level = new ContinuousGameLevel();
 			ContinuousLevelGenerator generator = new ContinuousLevelGenerator(level);
-			System.Reflection.FieldInfo last = typeof(ContinuousLevelGenerator).GetField("lastSegmentState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 			for (int i = 0; i < 30; i++)
 			{
-				last.SetValue(generator, i % 2 == 0 ? ContinuousLevelSegmentState.MODERN_HOUSE_1 : ContinuousLevelSegmentState.MODERN_HOUSE_2);
-				generator.BuildAndAddToLevel();
+				Build(generator, i % 2 == 0 ? ContinuousLevelSegmentState.MODERN_HOUSE_1 : ContinuousLevelSegmentState.MODERN_HOUSE_2);
 			}
 			List<float> roofs = new List<float>();
 			foreach (LevelSegment segment in (Queue<LevelSegment>)Game.Private(typeof(ContinuousGameLevel), "levelSegmentQueue", level))
 			{
 				List<LevelObject> parts = (List<LevelObject>)Game.Private(typeof(LevelSegment), "levelObjects", segment);
 				float roof = parts.Any(part => part is ModernHouse01_Part02) ? 80 : parts.Any(part => part is ModernHouse02_Part02) ? 48 : -1;
-				foreach (FollowCat cat in roof < 0 ? new List<FollowCat>() : (List<FollowCat>)Game.Private(typeof(LevelSegment), "catNodes", segment))
+				if (roof < 0)
+				{
+					continue;
+				}
+				foreach (FollowCat cat in (List<FollowCat>)Game.Private(typeof(LevelSegment), "catNodes", segment))
 				{
 					Assert.Equal(roof - cat.Height, cat.StartY);
 					roofs.Add(roof);
@@ -228,13 +241,10 @@ namespace NekoRush.Tests
 		{
 			RsMath.Random = new Random(3);
 			ContinuousLevelGenerator generator = new ContinuousLevelGenerator(new ContinuousGameLevel());
-			System.Reflection.FieldInfo last = typeof(ContinuousLevelGenerator).GetField("lastSegmentState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 			HashSet<ContinuousLevelSegmentState> next = new HashSet<ContinuousLevelSegmentState>();
 			for (int i = 0; i < 200; i++)
 			{
-				last.SetValue(generator, ContinuousLevelSegmentState.EMPTY_2XLENGTH);
-				generator.BuildAndAddToLevel();
-				next.Add((ContinuousLevelSegmentState)last.GetValue(generator));
+				next.Add(Build(generator, ContinuousLevelSegmentState.EMPTY_2XLENGTH));
 			}
 			Assert.Contains(ContinuousLevelSegmentState.POOL, next);
 			Assert.DoesNotContain(ContinuousLevelSegmentState.EMPTY_2XLENGTH, next);

@@ -41,7 +41,8 @@ namespace NekoRush.Tests
 		}
 
 		/// <summary>
-		/// The splash ends on Circle, or after five seconds on the next frame, never between frames.
+		/// The splash ends on Circle, or after five seconds on a frame of the game loop, never
+		/// between frames.
 		/// </summary>
 		[Fact]
 		public void CircleSkipsTheSplashOrItEndsAfterFiveSeconds()
