@@ -94,10 +94,6 @@ namespace NekoRush
 		protected override void Update (int milliseconds)
 		{
 			base.Update (milliseconds);
-			
-			// The terrain is already an entity of the state, so this call updates it a second time
-			// each frame.
-			levelTerrain.ExecuteUpdate(milliseconds);
 		}
 		
 	}
