@@ -73,10 +73,7 @@ namespace RushLib
 			}
 		}
 
-		/// <summary>
-		/// Name is used by callers as it stands.
-		/// </summary>
-		public float AccelerationyY {
+		public float AccelerationY {
 
 			get {
 				return acceleration.Y;
@@ -195,12 +192,12 @@ namespace RushLib
 		/// Speed is the distance moved per update; a new call replaces any running tween and its
 		/// callback.
 		/// </summary>
-		public void SetPositionTarget(RsVector2 newPost, float speed, RsTweenCallback callback = null)
+		public void SetPositionTarget(RsVector2 newPosition, float speed, RsTweenCallback callback = null)
 		{
 			positionTweenCallback = callback;
 			positionTweenIsTweening = true;
 			positionTweenSpeed = speed;
-			positionTweenTarget = newPost;
+			positionTweenTarget = newPosition;
 		}
 
 		protected virtual void OnPositionChange(float x, float y)

@@ -145,10 +145,7 @@ namespace RushLib
 		{
 			 get { if((Gamepad.ButtonsUp & GamePadButtons.Start) != 0) { return true; } return false; }
 		}
-		/// <summary>
-		/// Start has no StartDown; StartRDown is the held-state query.
-		/// </summary>
-		public bool StartRDown
+		public bool StartDown
 		{
 			 get { if((Gamepad.Buttons & GamePadButtons.Start) != 0) { return true; } return false; }
 		}

@@ -119,7 +119,7 @@ namespace RushLib
 				{
 					// Acceleration grows by 0.03 every frame, so particles fall faster the longer
 					// they live.
-					t.AccelerationyY += 0.03f;
+					t.AccelerationY += 0.03f;
 					t.Rotation += 0.05f;
 					
 					t.ExecuteUpdate (milliseconds);

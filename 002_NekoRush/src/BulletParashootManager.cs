@@ -6,7 +6,7 @@ using Sce.PlayStation.Core;
 namespace NekoRush
 {
     /// <summary>
-    /// This manager is here to avoid the pesky BulletManager->BeamHanglider->BulletManager reference
+    /// This manager is here to avoid the pesky BulletManager->BulletHanglider->BulletManager reference
     /// </summary>
     public class BulletParashootManager : RsEntity
     {

@@ -139,7 +139,7 @@ namespace NekoRush
                         {
                             if (wantVector.Y < 0)
                             {
-                                this.AccelerationyY = wantVector.Y * 4;
+                                this.AccelerationY = wantVector.Y * 4;
                             }
                         }
                         else
@@ -149,7 +149,7 @@ namespace NekoRush
                     }
                     else
                     {
-                        this.AccelerationyY = .5f;
+                        this.AccelerationY = .5f;
                     }
 
                     if (this.jSquareReference != null || IsOnGround == false)
@@ -170,14 +170,14 @@ namespace NekoRush
                     if(this.Y > 468-(this.Height/4))
                     {
                         this.Behavior = FollowCatBehavior.DAMAGE_MODE_RUNNING_AWAY;
-                        this.AccelerationyY = 0;
+                        this.AccelerationY = 0;
                         this.Y = 468 - this.Height;
                     }
                     else
                     {
                         if(this.damageDirectionVector.Y < 0)
                         {
-                            this.AccelerationyY = this.damageDirectionVector.Y;
+                            this.AccelerationY = this.damageDirectionVector.Y;
                             this.AccelerationX = this.damageDirectionVector.X;
 
                             // The upward push fades by 0.22 per frame until it turns into falling.
@@ -185,7 +185,7 @@ namespace NekoRush
                         }
                         else
                         {
-                            this.AccelerationyY += .5f;
+                            this.AccelerationY += .5f;
                         }
                     }
                     break;

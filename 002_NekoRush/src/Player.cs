@@ -73,7 +73,7 @@ namespace NekoRush
             set 
 			{ 
 				this.gameOver = value;
-				this.AccelerationyY = -25f;
+				this.AccelerationY = -25f;
 				this.AccelerationX = (float)-RushLib.RsMath.Random.NextDouble();
 			}
         }
@@ -198,7 +198,7 @@ namespace NekoRush
 
             if (deathZoomTimer > 0)
             {
-                this.AccelerationyY = 0f;
+                this.AccelerationY = 0f;
                 this.VelocityY = 0f;
                 this.VelocityX = 0f;
 
@@ -217,7 +217,7 @@ namespace NekoRush
             }
             else if (deathZoomTimer > -400)
             {
-                this.AccelerationyY = 0f;
+                this.AccelerationY = 0f;
                 this.VelocityY = 0f;
                 this.VelocityX = 0f;
 
@@ -256,7 +256,7 @@ namespace NekoRush
                         RushLib.RsEngine.Get().Camera.FollowTarget = null;
                     }
 
-                    this.AccelerationyY = 1f;
+                    this.AccelerationY = 1f;
 
                     if (this.Y > 900)
                     {
@@ -372,7 +372,7 @@ namespace NekoRush
                     // Gravity is turned off during a dash so the cat dashes in a level line.
                     if (this.State != PlayerState.DASHING)
                     {
-                        this.AccelerationyY = .5f;
+                        this.AccelerationY = .5f;
                     }
 
                     if (this.currentJumpSquare != null)
@@ -418,7 +418,7 @@ namespace NekoRush
             {
                 this.ScrollVelocity = SCROLL_VELOCITY_DASHING;
                 this.dashTime -= milliseconds;
-                this.AccelerationyY = 0f;
+                this.AccelerationY = 0f;
                 this.VelocityY = 0f;
                 if (this.dashTime <= 0)
                 {
