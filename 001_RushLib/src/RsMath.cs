@@ -20,7 +20,7 @@ namespace RushLib
 		/// </summary>
 		public static T RandomEnumValue<T>()
 		{
-			return (T)Enum.GetValues(typeof(T))
+			return Enum.GetValues(typeof(T))
 						.Cast<T>()
 						.OrderBy(x => Random.Next())
 						.FirstOrDefault();

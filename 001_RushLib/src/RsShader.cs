@@ -54,8 +54,8 @@ namespace RushLib
 
 				// Converts the camera position into the view offset relative to the screen centre
 				// scaled by zoom; for width 960 and Zoom 1, X 480 gives 0.
-				var scrollX = (float) ((camera.X - ( spriteRenderer.Context.Screen.Width / 2 ) * ( 1.0f / camera.Zoom ) ) / (spriteRenderer.Context.Screen.Width  / 2 * (1.0f / camera.Zoom)));
-				var scrollY = (float) ((camera.Y - ( spriteRenderer.Context.Screen.Height / 2 ) * ( 1.0f / camera.Zoom ) ) / (spriteRenderer.Context.Screen.Height  / 2 * (1.0f / camera.Zoom)));
+				var scrollX = (camera.X - ( spriteRenderer.Context.Screen.Width / 2 ) * ( 1.0f / camera.Zoom ) ) / (spriteRenderer.Context.Screen.Width  / 2 * (1.0f / camera.Zoom));
+				var scrollY = (camera.Y - ( spriteRenderer.Context.Screen.Height / 2 ) * ( 1.0f / camera.Zoom ) ) / (spriteRenderer.Context.Screen.Height  / 2 * (1.0f / camera.Zoom));
 
                 matrixView = Matrix4.LookAt(new Vector3(scrollX, scrollY, -1.0f), new Vector3(scrollX, scrollY, 0.0f), new Vector3(0.0f, -1.0f, 0.0f));
 

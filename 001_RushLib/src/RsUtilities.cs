@@ -41,7 +41,7 @@ namespace RushLib
 		public static void DisposeAndNullify<T>(ref T obj)
 		{
 			// Casts to IDisposable, so a T that does not implement it throws InvalidCastException.
-			if ( ((object) obj) != null )
+			if ( obj != null )
 			{
 				( (System.IDisposable) ( obj) ).Dispose();
 				obj = default(T);

@@ -39,13 +39,13 @@ namespace NekoRush
 			base.Init();
 
 			this.str_GetReady = new RsString("GET READY");
-			this.str_GetReady.X = (float)RsEngine.Get().ScreenWidth + 150;
+			this.str_GetReady.X = RsEngine.Get().ScreenWidth + 150;
 			this.str_GetReady.Y = 200;
 			this.str_GetReady.TextColor = RsColor.FromByteValues(80, 90, 90, 255);
 			this.str_GetReady.UsesCamera = false;
 
 			this.str_Go = new RsString("GO");
-			this.str_Go.X = (float)RsEngine.Get().ScreenWidth + 150;
+			this.str_Go.X = RsEngine.Get().ScreenWidth + 150;
 			this.str_Go.Y = 200;
 			this.str_Go.TextColor = RsColor.FromByteValues(80, 90, 90, 255);
 			this.str_Go.UsesCamera = false;
