@@ -161,8 +161,7 @@ namespace RushLib
                 }
             }
 
-            RsProjection proj = new RsProjection(min, max);
-            return proj;
+            return new RsProjection(min, max);
         }
 
         /// <summary>

@@ -178,8 +178,7 @@ namespace RushLib
 				}
 			}
 			
-			RsProjection proj = new RsProjection(min, max);
-			return proj;
+			return new RsProjection(min, max);
 		}
 		
 		public RsVector2[] GetNormalizedPerpendicularEdges()

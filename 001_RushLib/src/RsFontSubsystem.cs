@@ -27,14 +27,13 @@ namespace RushLib
             // The glyph's Point00 UV becomes the top corner and Point11 the bottom corner. Width
             // and height are the glyph's pixel size.
             RsFontMap.CharData temp = fontMap.CharSet[c];
-            RsCharacterInfo info = new RsCharacterInfo(new RsUVSet()
+            return new RsCharacterInfo(new RsUVSet()
             {
                 TopX = temp.UV.Point00.X,
                 TopY = temp.UV.Point00.Y,
                 BottomX = temp.UV.Point11.X,
                 BottomY = temp.UV.Point11.Y
             }, temp.PixelSize.X, temp.PixelSize.Y);
-            return info;
 
         }
 

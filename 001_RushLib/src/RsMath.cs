@@ -134,8 +134,7 @@ namespace RushLib
 		
 		public static float DotProduct(RsVector2 vec1, RsVector2 vec2)
 		{
-			float kDot = (vec1.X*vec2.X) + (vec1.Y*vec2.Y);
-			return kDot;
+			return (vec1.X*vec2.X) + (vec1.Y*vec2.Y);
 		}
 
 		/// <summary>

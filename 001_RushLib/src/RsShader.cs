@@ -108,8 +108,7 @@ namespace RushLib
         {
             // Throws FileNotFoundException if the resource is not embedded.
             byte[] shaderSource = RsUtilities.GetEmbeddedResource(filename);
-            ShaderProgram retVal = new ShaderProgram(shaderSource);
-            return retVal;
+            return new ShaderProgram(shaderSource);
         }
     }
 }

@@ -36,9 +36,8 @@ namespace RushLib
 		
 		public static ShaderProgram CreateShaderProgram (string filename)
 		{
-			byte[] array = RsUtilities.GetEmbeddedResource(filename);
-			ShaderProgram shaderProgram = new ShaderProgram (array);
-			return shaderProgram;
+			byte[] shaderSource = RsUtilities.GetEmbeddedResource(filename);
+			return new ShaderProgram (shaderSource);
 		}
 		
 		public void UpdateCamera ()

@@ -123,8 +123,7 @@ namespace RushLib
 		{
 			if (!sounds.ContainsKey(sound))
 			{
-				Sce.PlayStation.Core.Audio.Sound temp = new Sound(sound);
-				sounds.Add (sound, temp.CreatePlayer());
+				sounds.Add (sound, new Sound(sound).CreatePlayer());
 			}
 		}
 		

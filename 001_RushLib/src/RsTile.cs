@@ -164,8 +164,6 @@ namespace RushLib
 		/// </summary>
 		public override void Collide(RsEntity sprite, RsAABBSide side = RsAABBSide.NULL, RsCollisionCallback callback = null)
 		{
-			HashSet<RsCollisionResult>	mapCollisions = new HashSet<RsCollisionResult>();
-
 			for (int y = 0; y < map.GetLength(0); y++)
 			{
 				for (int x = 0; x < map.GetLength(1); x++)

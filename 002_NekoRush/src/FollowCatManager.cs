@@ -110,22 +110,19 @@ namespace NekoRush
 		{
 			base.Update(milliseconds);
 			int i = 1;
-			FollowCat catToWork;
 			foreach (var item in this.followCats)
 			{
-				catToWork = item;
 				// Each cat trails further back by its queue position: with the player at X 500,
 				// cats aim at 465, 430, 395 and so on.
-				catToWork.FollowTarget.X = this.playerRef.X - FollowCatManager.CAT_SPACING * i;
-				catToWork.FollowTarget.Y = this.playerRef.Y;
-				catToWork.ExecuteUpdate(milliseconds);
+				item.FollowTarget.X = this.playerRef.X - FollowCatManager.CAT_SPACING * i;
+				item.FollowTarget.Y = this.playerRef.Y;
+				item.ExecuteUpdate(milliseconds);
 				i++;
 			}
 
 			foreach (var item in this.damageCats)
 			{
-				catToWork = item;
-				catToWork.ExecuteUpdate(milliseconds);
+				item.ExecuteUpdate(milliseconds);
 			}
 
 			// Pruned after the loop, because removing from the set while iterating over it would
