@@ -25,10 +25,9 @@ namespace NekoRush
 
             // sleeping                                                           
             RsAnimation sleepAnimation = new RsAnimation(this);
-            // Sleep frames are 74 px wide, unlike the 86 px run frames, and the y of 0 only
-            // matches the row offset because that offset is 0.
-            sleepAnimation.AddFrame(X_START_OFFSET_SLEEPING, 0, 74, Height, 250);
-            sleepAnimation.AddFrame(X_START_OFFSET_SLEEPING + 74, 0, 74, Height, 250);
+            // Sleep frames are 74 px wide, unlike the 86 px run frames.
+            sleepAnimation.AddFrame(X_START_OFFSET_SLEEPING, Y_START_OFFSET, 74, Height, 250);
+            sleepAnimation.AddFrame(X_START_OFFSET_SLEEPING + 74, Y_START_OFFSET, 74, Height, 250);
             this.AddAnimation(FollowCatAnimations.ANIM_IDLE, sleepAnimation);
             PlayAnimation(FollowCatAnimations.ANIM_IDLE);
 

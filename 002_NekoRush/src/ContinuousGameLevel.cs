@@ -245,7 +245,7 @@ namespace NekoRush
 		private void SendSegmentDataToBackend() {
 			// Counts only the segments still queued after the seven start ones, at 256 each;
 			// SetupSegments must run first.
-			this.PlayerBackendData.TotalLevelDistance = this.levelSegmentQueue.Count * 256;
+			this.PlayerBackendData.TotalLevelDistance = this.levelSegmentQueue.Count * LevelSegment.LEVEL_SEGMENT_WIDTH;
 		}
 
 		protected override void Update (int milliseconds)

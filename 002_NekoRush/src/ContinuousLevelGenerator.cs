@@ -155,7 +155,7 @@ namespace NekoRush
 			if (dice < .4)
 			{
 				lastSegmentState = ContinuousLevelSegmentState.EMPTY_WITH_CAT;
-				level.Obstacle_BulletHanglider.Reset(.1f + level.Player.RunningTimer / 90000f / 3);
+				level.Obstacle_BulletHanglider.Reset(.1f + level.Player.RunningTimer / (float)Player.RUNNING_TIMER / 3);
 				return;
 			}
 			if (dice < .45) 
@@ -273,7 +273,7 @@ namespace NekoRush
 			else if (dice < .7)
 			{
 				lastSegmentState = ContinuousLevelSegmentState.EMPTY_2XLENGTH;
-				level.Obstacle_BulletHanglider.Reset(.1f + level.Player.RunningTimer / 90000f / 2);
+				level.Obstacle_BulletHanglider.Reset(.1f + level.Player.RunningTimer / (float)Player.RUNNING_TIMER / 2);
 				return;
 			}
 			else
@@ -481,7 +481,7 @@ namespace NekoRush
 			segmentA.AddLevelObject(new ModernHouse02_Part01());
 			
 			// Racoons
-			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / 90000f / 2))
+			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / (float)Player.RUNNING_TIMER / 2))
 			{
 				RoofRacoon racoon1 = new RoofRacoon();
 				racoon1.XOffset = 90;
@@ -508,7 +508,7 @@ namespace NekoRush
 			segmentB.AddLevelObject(new ModernHouse02_Part02());
 			
 			// Racoons
-			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / 90000f / 2))
+			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / (float)Player.RUNNING_TIMER / 2))
 			{
 				RoofRacoon racoon1 = new RoofRacoon();
 				racoon1.XOffset = 90;
@@ -538,7 +538,7 @@ namespace NekoRush
 			segmentA.AddLevelObject(new ModernHouse03_Part01());
 			
 			// Racoons
-			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / 90000f / 2))
+			if (RsMath.ProbabilityRoll(.1f + level.Player.RunningTimer / (float)Player.RUNNING_TIMER / 2))
 			{
 				RoofRacoon racoon1 = new RoofRacoon();
 				racoon1.XOffset = 90;

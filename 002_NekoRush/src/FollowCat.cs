@@ -64,7 +64,7 @@ namespace NekoRush
             this.ZDepth = 5f;
             this.Behavior = FollowCatBehavior.IDLE;
             // Random starting offset in [-14, 14] so followers are spread out.
-            this.followTargetXVariance = (float)(-14f + (RushLib.RsMath.Random.NextDouble()*28));
+            this.followTargetXVariance = (float)(-FOLLOW_X_VARIANCE_LIMIT + (RushLib.RsMath.Random.NextDouble()*28));
         }
 
         protected override void Update(int milliseconds)
@@ -74,7 +74,7 @@ namespace NekoRush
             switch(this.Behavior)
             {
                 case FollowCatBehavior.IDLE:
-                    this.PlayAnimation("idle");
+                    this.PlayAnimation(FollowCatAnimations.ANIM_IDLE);
                     break;
 
                 case FollowCatBehavior.FOLLOWING:
@@ -83,7 +83,7 @@ namespace NekoRush
                     // frame.
                     if(this.followTargetXVarianceAscending)
                     {
-                        this.followTargetXVariance++;
+                        this.followTargetXVariance += FOLLOW_X_VARIANCE_STEP;
                         if (this.followTargetXVariance > FOLLOW_X_VARIANCE_LIMIT)
                         {
                             this.followTargetXVarianceAscending = false;
@@ -91,8 +91,8 @@ namespace NekoRush
                     }
                     else
                     {
-                        this.followTargetXVariance--;
-                        if (this.followTargetXVariance < -14f)
+                        this.followTargetXVariance -= FOLLOW_X_VARIANCE_STEP;
+                        if (this.followTargetXVariance < -FOLLOW_X_VARIANCE_LIMIT)
                         {
                             this.followTargetXVarianceAscending = true;
                         }
@@ -154,24 +154,24 @@ namespace NekoRush
 
                     if (this.jSquareReference != null || IsOnGround == false)
                     {
-                        this.PlayAnimation("jump");
+                        this.PlayAnimation(FollowCatAnimations.ANIM_JUMPING);
                     }
                     else
                     {
-                        this.PlayAnimation("run");
+                        this.PlayAnimation(FollowCatAnimations.ANIM_RUNNING);
                     }
                        
 
                     break;
 
                 case FollowCatBehavior.DAMAGE_MODE_FORCE_IMPACT:
-                    this.PlayAnimation("damage");
+                    this.PlayAnimation(FollowCatAnimations.ANIM_DAMAGED);
                     // Landing is checked against a fixed ground line at y 468, not by collision.
-                    if(this.Y > 468-(this.Height/4))
+                    if(this.Y > ContinuousGameLevel.GROUND_PLANE_Y-(this.Height/4))
                     {
                         this.Behavior = FollowCatBehavior.DAMAGE_MODE_RUNNING_AWAY;
                         this.AccelerationY = 0;
-                        this.Y = 468 - this.Height;
+                        this.Y = ContinuousGameLevel.GROUND_PLANE_Y - this.Height;
                     }
                     else
                     {
@@ -191,7 +191,7 @@ namespace NekoRush
                     break;
 
                 case FollowCatBehavior.DAMAGE_MODE_RUNNING_AWAY:
-                    this.PlayAnimation("run");
+                    this.PlayAnimation(FollowCatAnimations.ANIM_RUNNING);
                     this.VelocityX = 12;
 
                     // Cats that have run off the right edge are marked dead so they can be

@@ -17,7 +17,7 @@ namespace NekoRush
 			this.PlayAnimation("tile");
 			this.Collidable = false;
 			// Default height; LevelSegment.Update overwrites it with the segment's Y plus 425.
-			this.Y = 425;
+			this.Y = ContinuousGameLevel.GROUND_PLANE_Y_ACTUAL_GRAPHICAL_GROUND_PLANE;
 			this.ZDepth = 8;
 		}
 

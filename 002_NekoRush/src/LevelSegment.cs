@@ -162,7 +162,7 @@ namespace NekoRush
 			this.Ground.X = this.X;
 			// Ground sits 425 units below the segment top, the same offset GroundTile sets by
 			// default.
-			this.Ground.Y = this.Y + 425;
+			this.Ground.Y = this.Y + ContinuousGameLevel.GROUND_PLANE_Y_ACTUAL_GRAPHICAL_GROUND_PLANE;
 			this.Ground.ExecuteUpdate(milliseconds);
 			foreach (var item in levelObjects)
 			{

@@ -77,7 +77,7 @@ namespace NekoRush
 			tree03.XOffset = 200;
 			LevelObject fence = new Fence01_end_leftfacing();
 			// Fence is placed flush with the right edge: a 60-wide fence gets offset 196.
-			fence.XOffset = 256 - fence.Width;
+			fence.XOffset = LevelSegment.LEVEL_SEGMENT_WIDTH - fence.Width;
 
 			// Objects render in the order they are added, so the house part is drawn first and the
 			// fence and trees over it.

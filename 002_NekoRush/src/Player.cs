@@ -285,7 +285,7 @@ namespace NekoRush
         private float GetRunningScrollVeclocity()
         {
             // Needs CatManagerRef set before Init runs, or this call fails.
-            float ratio = this.CatManagerRef.GetCatCount() / 25f;
+            float ratio = this.CatManagerRef.GetCatCount() / (float)FollowCatManager.MAX_CATS;
 
             return SCROLL_VELOCITY_RUNNING_MIN+(this.SCROLL_VELOCITY_RUNNING_DELTA * ratio) + this.runningTimerSpeed;
         }

@@ -10,7 +10,7 @@ namespace NekoRush
     {
         const int FRAME_WIDTH = 86;
 
-        public PlayerBullet():base(86, 45, "/Application/gameart/cats_menu_hud.png")
+        public PlayerBullet():base(FRAME_WIDTH, 45, "/Application/gameart/cats_menu_hud.png")
         {
 
         }

@@ -13,7 +13,7 @@ namespace NekoRush
         const int FRAME_WIDTH = 85;
         const int Y_START_OFFSET = 45;
 
-        public PlayerNibbles():base(85, 41, "/Application/gameart/cats_menu_hud.png")
+        public PlayerNibbles():base(FRAME_WIDTH, 41, "/Application/gameart/cats_menu_hud.png")
         {
 
         }

@@ -13,7 +13,7 @@ namespace NekoRush
 
         const int X_START_OFFSET_SLEEPING = 496;
 
-        public ScottishFold():base(72, 40, "/Application/gameart/cats_menu_hud.png")
+        public ScottishFold():base(FRAME_WIDTH, 40, "/Application/gameart/cats_menu_hud.png")
         {
 
         }
@@ -30,8 +30,8 @@ namespace NekoRush
             // Idle frames are 66 wide, narrower than the 72 pixel run frames.
             idleAnimation.AddFrame(X_START_OFFSET_SLEEPING, Y_START_OFFSET, 66, this.Height, 250);
             idleAnimation.AddFrame(562, Y_START_OFFSET, 66, this.Height, 500);
-            this.AddAnimation("idle", idleAnimation);
-            this.PlayAnimation("idle");
+            this.AddAnimation(FollowCatAnimations.ANIM_IDLE, idleAnimation);
+            this.PlayAnimation(FollowCatAnimations.ANIM_IDLE);
 
             // Run animation
             RushLib.RsAnimation runAnimation = new RsAnimation(this);
@@ -40,18 +40,18 @@ namespace NekoRush
             runAnimation.AddFrame(this.Width*2, Y_START_OFFSET, this.Width, this.Height, 83);
             runAnimation.AddFrame(this.Width*3, Y_START_OFFSET, this.Width, this.Height, 83);
             runAnimation.AddFrame(this.Width*4, Y_START_OFFSET, this.Width, this.Height, 83);
-            this.AddAnimation("run", runAnimation);
+            this.AddAnimation(FollowCatAnimations.ANIM_RUNNING, runAnimation);
 
             // Jump animation
             RushLib.RsAnimation jumpAnimation = new RsAnimation(this);
             // Jump and damage both reuse the first run frame, as there are no frames of their own.
             jumpAnimation.AddFrame(0, Y_START_OFFSET, this.Width, this.Height, 83);
-            this.AddAnimation("jump", jumpAnimation);
+            this.AddAnimation(FollowCatAnimations.ANIM_JUMPING, jumpAnimation);
 
             // Damage animation
             RushLib.RsAnimation damageAnimation = new RsAnimation(this);
             damageAnimation.AddFrame(0, Y_START_OFFSET, this.Width, this.Height, 83);
-            this.AddAnimation("damage", damageAnimation);
+            this.AddAnimation(FollowCatAnimations.ANIM_DAMAGED, damageAnimation);
         }
     }
 }
