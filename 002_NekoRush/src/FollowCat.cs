@@ -149,7 +149,7 @@ namespace NekoRush
                     }
                     else
                     {
-                        this.AccelerationY = .5f;
+                        this.AccelerationY = ContinuousGameLevel.GRAVITY;
                     }
 
                     if (this.jSquareReference != null || IsOnGround == false)

@@ -372,7 +372,7 @@ namespace NekoRush
                     // Gravity is turned off during a dash so the cat dashes in a level line.
                     if (this.State != PlayerState.DASHING)
                     {
-                        this.AccelerationY = .5f;
+                        this.AccelerationY = ContinuousGameLevel.GRAVITY;
                     }
 
                     if (this.currentJumpSquare != null)
